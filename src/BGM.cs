@@ -41,6 +41,6 @@ public class BGM : MonoBehaviour
 		}
 	}
 	public void OnExit(){
-	
+		Application.Quit();
     }
 }

@@ -30,8 +30,8 @@ public class SceneControl : MonoBehaviour
     {
 		music = GameObject.Find("music");
         anim = QiChongGuan.GetComponent<Animator>();
-        // isTrue starts false, so the first tap sets "Bool" false and the second sets it true.
-        isTrue = false;
+        // isTrue starts true, so the first tap sets "Bool" true and the second sets it false.
+        isTrue = true;
 
         // Reuses a BGM01 music object kept from an earlier scene, or else spawns one from the
         // bgm01 prefab, so only one plays. The prefab needs an AudioSource.
