@@ -79,7 +79,7 @@ namespace EasyAR
         // The camera sees the image, or has lost it.
         public void See(bool seen)
         {
-            foreach (ImageTargetBaseBehaviour target in targets.ToArray())
+            foreach (ImageTargetBaseBehaviour target in targets)
             {
                 target.Track(seen);
             }
