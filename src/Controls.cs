@@ -53,17 +53,20 @@ public class Controls : MonoBehaviour
         }
         if (Input.touchCount > 1)
         {
-
-
-            // Movement of either finger counts as a pinch step.
-            if (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(1).phase == TouchPhase.Moved)
+            // A new pinch starts from its own first points, not the last pinch's or zero.
+            if (Input.GetTouch(0).phase == TouchPhase.Began || Input.GetTouch(1).phase == TouchPhase.Began)
+            {
+                oldPosition1 = Input.GetTouch(0).position;
+                oldPosition2 = Input.GetTouch(1).position;
+            }
+            // Otherwise movement of either finger counts as a pinch step.
+            else if (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(1).phase == TouchPhase.Moved)
             {//当任何一个手指在移动的时候
                 //1.计算当前坐标
                 Vector3 tempPosition1 = Input.GetTouch(0).position;
                 Vector3 tempPosition2 = Input.GetTouch(1).position;
 
-                // Old positions hold the last points of the previous pinch, or zero before any
-                // pinch, so the first step of a new pinch compares against those.
+                // Old positions hold this pinch's points from the frame before.
                 if (isEnlarge(oldPosition1, oldPosition2, tempPosition1, tempPosition2))
                 {
                     // Each frame moves 0.15 closer while distance is above 1.5, so it can stop at
