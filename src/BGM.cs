@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class BGM : MonoBehaviour
 {
-	private AudioSource auioSouce;
+	private AudioSource audioSource;
 	private GameObject music;
 	private bool isPlaying=true;
 
@@ -14,7 +14,7 @@ public class BGM : MonoBehaviour
 
         // Kept alive across scene loads so the music keeps playing when scenes change.
         DontDestroyOnLoad(gameObject);
-		auioSouce = GetComponent<AudioSource>();
+		audioSource = GetComponent<AudioSource>();
 		isPlaying =true;
 
     }
@@ -29,13 +29,13 @@ public class BGM : MonoBehaviour
 	/// </summary>
 	public void OnMusic(){
 		if(isPlaying){
-           auioSouce.Pause();
+           audioSource.Pause();
 			Debug.Log("音乐停");
 			isPlaying=false;
 		}
 		else{
 		
-		auioSouce.Play();
+		audioSource.Play();
 			Debug.Log("音乐开");
 			isPlaying=true;
 		}

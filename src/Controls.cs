@@ -22,11 +22,11 @@ public class Controls : MonoBehaviour
     public Sprite JingYin;
     public Sprite BuJingYin;
     public AudioSource audioSo;
-    private GameObject muisic;
+    private GameObject music;
 
     void Start()
     {
-        muisic = GameObject.Find("music");
+        music = GameObject.Find("music");
         //Init the rotation euler-angles 
         Vector3 angles = transform.eulerAngles;
         // Starts from the current orientation so the first frame does not snap. Yaw comes from
@@ -148,14 +148,14 @@ public class Controls : MonoBehaviour
         if (isPlaying)
         {
 
-            muisic.GetComponent<Button>().image.sprite = JingYin;
+            music.GetComponent<Button>().image.sprite = JingYin;
             audioSo.Pause();
             isPlaying = false;
             Debug.Log("关");
         }
         else
         {
-            muisic.GetComponent<Button>().image.sprite = BuJingYin;
+            music.GetComponent<Button>().image.sprite = BuJingYin;
             audioSo.Play();
             isPlaying = true;
             Debug.Log("开");
