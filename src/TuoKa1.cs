@@ -18,7 +18,7 @@ public class TuoKa1 : MonoBehaviour
 
     public GameObject cube;
     public bool isFirst;
-    private bool isNot;
+    private bool isParked;
 
 
     // Use this for initialization
@@ -26,23 +26,23 @@ public class TuoKa1 : MonoBehaviour
     {
         //初始的时候默认没动物模型
         cube.SetActive(false);
-        isNot = false;
+        isParked = false;
     }
 
     // Update is called once per frame
     void Update()
     {
-        // After the model is parked, isNot stays true, so it is never placed on Target again.
-        if (!isNot)
+        // After the model is parked, isParked stays true, so it is never placed on Target again.
+        if (!isParked)
         {
-            TargetT();
+            FollowTarget();
         }
         // Runs every frame, so while Target is inactive the parked pose is applied again each
         // frame.
-        TargetF();
+        ParkUnderCubePos();
     }
 
-    private void TargetT()
+    private void FollowTarget()
     {
         if (Target.activeSelf )
         {
@@ -56,7 +56,7 @@ public class TuoKa1 : MonoBehaviour
         }
 
     }
-    private void TargetF()
+    private void ParkUnderCubePos()
     {
         if (isFirst &&  !Target.activeSelf)
         {
@@ -68,7 +68,7 @@ public class TuoKa1 : MonoBehaviour
             cube.transform.localPosition = TuoKaTransfrom.localPosition;
             cube.transform.localRotation = TuoKaTransfrom.localRotation;
             cube.SetActive(true ); 
-            isNot = true;
+            isParked = true;
 
         }
     }
