@@ -12,7 +12,7 @@ public class Controls : MonoBehaviour
     public float yMaxLimit = 80f;
 
     public float distance = 40f;
-    Vector3 tmp = new Vector3();
+    Vector3 offset = new Vector3();
 
     public float x = 0.0f;
 
@@ -63,11 +63,11 @@ public class Controls : MonoBehaviour
             else if (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(1).phase == TouchPhase.Moved)
             {//当任何一个手指在移动的时候
                 //1.计算当前坐标
-                Vector3 tempPosition1 = Input.GetTouch(0).position;
-                Vector3 tempPosition2 = Input.GetTouch(1).position;
+                Vector2 newPosition1 = Input.GetTouch(0).position;
+                Vector2 newPosition2 = Input.GetTouch(1).position;
 
                 // Old positions hold this pinch's points from the frame before.
-                if (isEnlarge(oldPosition1, oldPosition2, tempPosition1, tempPosition2))
+                if (isEnlarge(oldPosition1, oldPosition2, newPosition1, newPosition2))
                 {
                     // Each frame moves 0.15 closer while distance is above 1.5, so it can stop at
                     // about 1.45. Moving out stops at about 15.65. The default of 40 lies above
@@ -86,8 +86,8 @@ public class Controls : MonoBehaviour
                     }
                 }
                 // Stored for the comparison on the next frame.
-                oldPosition1 = tempPosition1;
-                oldPosition2 = tempPosition2;
+                oldPosition1 = newPosition1;
+                oldPosition2 = newPosition2;
             }
         }
     }
@@ -120,8 +120,8 @@ public class Controls : MonoBehaviour
             Quaternion rotation = Quaternion.Euler(y, x, 0);
             // The camera sits distance units back along the rotated -Z axis and faces the target.
             // With no rotation, distance 10 and the target at the origin, it sits at (0, 0, -10).
-            tmp.Set(0, 0, -1 * distance);
-            Vector3 position = rotation * tmp + target.transform.position;
+            offset.Set(0, 0, -distance);
+            Vector3 position = rotation * offset + target.transform.position;
             transform.rotation = rotation;
             transform.position = position;
         }
